@@ -17,6 +17,7 @@ namespace RenmeTec
             GlobalVar.recblock = 0;
             GlobalVar.NrpnLastCmd = 0;
             GlobalVar.NoMidi = false;
+            GlobalVar.PathApp = Application.StartupPath;
             for (int i = 0; i < 128; i++)
             {
                 GlobalVar.mInGood[i] = 0;
