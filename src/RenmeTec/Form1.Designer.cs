@@ -30,6 +30,12 @@ namespace RenmeTec
         {
             this.labelMidiIn = new System.Windows.Forms.Label();
             this.labelMidiOut = new System.Windows.Forms.Label();
+            this.textBoxName = new System.Windows.Forms.TextBox();
+            this.buttonCopy = new System.Windows.Forms.Button();
+            this.buttonPaste = new System.Windows.Forms.Button();
+            this.buttonPasteCh = new System.Windows.Forms.Button();
+            this.buttonPasteCard = new System.Windows.Forms.Button();
+            this.panelParams = new System.Windows.Forms.Panel();
             this.SuspendLayout();
             // 
             // labelMidiIn
@@ -50,11 +56,74 @@ namespace RenmeTec
             this.labelMidiOut.TabIndex = 1;
             this.labelMidiOut.Text = "MIDI Out:";
             // 
+            // textBoxName
+            // 
+            this.textBoxName.Location = new System.Drawing.Point(12, 52);
+            this.textBoxName.Name = "textBoxName";
+            this.textBoxName.Size = new System.Drawing.Size(120, 20);
+            this.textBoxName.TabIndex = 2;
+            this.textBoxName.TextChanged += new System.EventHandler(this.textBoxName_TextChanged);
+            // 
+            // buttonCopy
+            // 
+            this.buttonCopy.Location = new System.Drawing.Point(138, 50);
+            this.buttonCopy.Name = "buttonCopy";
+            this.buttonCopy.Size = new System.Drawing.Size(50, 23);
+            this.buttonCopy.TabIndex = 3;
+            this.buttonCopy.Text = "Copy";
+            this.buttonCopy.UseVisualStyleBackColor = true;
+            this.buttonCopy.Click += new System.EventHandler(this.buttonCopy_Click);
+            // 
+            // buttonPaste
+            // 
+            this.buttonPaste.Location = new System.Drawing.Point(194, 50);
+            this.buttonPaste.Name = "buttonPaste";
+            this.buttonPaste.Size = new System.Drawing.Size(50, 23);
+            this.buttonPaste.TabIndex = 4;
+            this.buttonPaste.Text = "Paste";
+            this.buttonPaste.UseVisualStyleBackColor = true;
+            this.buttonPaste.Click += new System.EventHandler(this.buttonPaste_Click);
+            // 
+            // buttonPasteCh
+            // 
+            this.buttonPasteCh.Location = new System.Drawing.Point(250, 50);
+            this.buttonPasteCh.Name = "buttonPasteCh";
+            this.buttonPasteCh.Size = new System.Drawing.Size(60, 23);
+            this.buttonPasteCh.TabIndex = 5;
+            this.buttonPasteCh.Text = "Paste Ch";
+            this.buttonPasteCh.UseVisualStyleBackColor = true;
+            this.buttonPasteCh.Click += new System.EventHandler(this.buttonPasteCh_Click);
+            // 
+            // buttonPasteCard
+            // 
+            this.buttonPasteCard.Location = new System.Drawing.Point(316, 50);
+            this.buttonPasteCard.Name = "buttonPasteCard";
+            this.buttonPasteCard.Size = new System.Drawing.Size(70, 23);
+            this.buttonPasteCard.TabIndex = 6;
+            this.buttonPasteCard.Text = "Paste Card";
+            this.buttonPasteCard.UseVisualStyleBackColor = true;
+            this.buttonPasteCard.Click += new System.EventHandler(this.buttonPasteCard_Click);
+            // 
+            // panelParams
+            // 
+            this.panelParams.AutoScroll = true;
+            this.panelParams.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.panelParams.Location = new System.Drawing.Point(12, 82);
+            this.panelParams.Name = "panelParams";
+            this.panelParams.Size = new System.Drawing.Size(374, 367);
+            this.panelParams.TabIndex = 7;
+            // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(584, 461);
+            this.Controls.Add(this.panelParams);
+            this.Controls.Add(this.buttonPasteCard);
+            this.Controls.Add(this.buttonPasteCh);
+            this.Controls.Add(this.buttonPaste);
+            this.Controls.Add(this.buttonCopy);
+            this.Controls.Add(this.textBoxName);
             this.Controls.Add(this.labelMidiOut);
             this.Controls.Add(this.labelMidiIn);
             this.Name = "Form1";
@@ -68,5 +137,11 @@ namespace RenmeTec
 
         private System.Windows.Forms.Label labelMidiIn;
         private System.Windows.Forms.Label labelMidiOut;
+        private System.Windows.Forms.TextBox textBoxName;
+        private System.Windows.Forms.Button buttonCopy;
+        private System.Windows.Forms.Button buttonPaste;
+        private System.Windows.Forms.Button buttonPasteCh;
+        private System.Windows.Forms.Button buttonPasteCard;
+        private System.Windows.Forms.Panel panelParams;
     }
 }

@@ -22,7 +22,9 @@ namespace RenmeTec.Tests
             GlobalVar.PathApp = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(GlobalVar.PathApp);
             File.WriteAllText(Path.Combine(GlobalVar.PathApp, "RenmeTec.ini"), ini);
-            return new Form1();
+            Form1 form = new Form1();
+            form.Show();
+            return form;
         }
 
         internal static string Text(Form form, string name)
