@@ -345,7 +345,7 @@ namespace MidiLib
 		{
 			if ( RenmeTec.GlobalVar.NoMidi ) return;
 			MidiMsg(0xB0, Cmd,Value);
-			RenmeTec.GlobalVar.NrpnLastCmd = 0; // force CMD again;
+			RenmeTec.GlobalVar.NrpnLastCmd = -1; // force CMD again;
 		}
 		public int MidiMsg(byte cmd, byte v1, byte v2)
 		{

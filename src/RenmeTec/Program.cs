@@ -15,7 +15,7 @@ namespace RenmeTec
             GlobalVar.mInGood = new byte[128];
             GlobalVar.mInPreset = new List<byte[]>();
             GlobalVar.recblock = 0;
-            GlobalVar.NrpnLastCmd = 0;
+            GlobalVar.NrpnLastCmd = -1;
             GlobalVar.NoMidi = false;
             GlobalVar.PathApp = Application.StartupPath;
             for (int i = 0; i < 128; i++)

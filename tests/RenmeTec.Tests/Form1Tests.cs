@@ -17,7 +17,7 @@ namespace RenmeTec.Tests
             GlobalVar.mInPreset = new List<byte[]>();
             for (int i = 0; i < 128; i++) GlobalVar.mInPreset.Add(new byte[128]);
             GlobalVar.recblock = 0;
-            GlobalVar.NrpnLastCmd = 0;
+            GlobalVar.NrpnLastCmd = -1;
             GlobalVar.NoMidi = false;
             GlobalVar.PathApp = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(GlobalVar.PathApp);
