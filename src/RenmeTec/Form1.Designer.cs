@@ -28,6 +28,7 @@ namespace RenmeTec
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.labelMidiIn = new System.Windows.Forms.Label();
             this.labelMidiOut = new System.Windows.Forms.Label();
             this.textBoxName = new System.Windows.Forms.TextBox();
@@ -36,6 +37,9 @@ namespace RenmeTec
             this.buttonPasteCh = new System.Windows.Forms.Button();
             this.buttonPasteCard = new System.Windows.Forms.Button();
             this.panelParams = new System.Windows.Forms.Panel();
+            this.listBoxPresets = new System.Windows.Forms.ListBox();
+            this.buttonSend = new System.Windows.Forms.Button();
+            this.timerRec = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 
             // labelMidiIn
@@ -113,11 +117,36 @@ namespace RenmeTec
             this.panelParams.Size = new System.Drawing.Size(374, 367);
             this.panelParams.TabIndex = 7;
             // 
+            // listBoxPresets
+            // 
+            this.listBoxPresets.FormattingEnabled = true;
+            this.listBoxPresets.Location = new System.Drawing.Point(398, 82);
+            this.listBoxPresets.Name = "listBoxPresets";
+            this.listBoxPresets.Size = new System.Drawing.Size(174, 329);
+            this.listBoxPresets.TabIndex = 8;
+            // 
+            // buttonSend
+            // 
+            this.buttonSend.Location = new System.Drawing.Point(398, 426);
+            this.buttonSend.Name = "buttonSend";
+            this.buttonSend.Size = new System.Drawing.Size(75, 23);
+            this.buttonSend.TabIndex = 9;
+            this.buttonSend.Text = "Send";
+            this.buttonSend.UseVisualStyleBackColor = true;
+            this.buttonSend.Click += new System.EventHandler(this.buttonSend_Click);
+            // 
+            // timerRec
+            // 
+            this.timerRec.Enabled = true;
+            this.timerRec.Tick += new System.EventHandler(this.timerRec_Tick);
+            // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(584, 461);
+            this.Controls.Add(this.buttonSend);
+            this.Controls.Add(this.listBoxPresets);
             this.Controls.Add(this.panelParams);
             this.Controls.Add(this.buttonPasteCard);
             this.Controls.Add(this.buttonPasteCh);
@@ -143,5 +172,8 @@ namespace RenmeTec
         private System.Windows.Forms.Button buttonPasteCh;
         private System.Windows.Forms.Button buttonPasteCard;
         private System.Windows.Forms.Panel panelParams;
+        private System.Windows.Forms.ListBox listBoxPresets;
+        private System.Windows.Forms.Button buttonSend;
+        private System.Windows.Forms.Timer timerRec;
     }
 }

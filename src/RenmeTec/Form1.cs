@@ -34,6 +34,7 @@ namespace RenmeTec
                 else if (field.FieldType != typeof(string))
                     AddParam(field, -1, field.Name);
             }
+            ShowPresets();
         }
 
         private void AddParam(FieldInfo field, int channel, string name)
@@ -105,6 +106,30 @@ namespace RenmeTec
         {
             Patch.DumpFromEf(PatchCopy);
             ShowPatch();
+        }
+
+        // The 128 preset slots, bank-preset, marked where the unit's dump was received
+        private void ShowPresets()
+        {
+            listBoxPresets.BeginUpdate();
+            listBoxPresets.Items.Clear();
+            for (int i = 0; i < 128; i++)
+                listBoxPresets.Items.Add((i / 16 + 1) + "-" + (i % 16 + 1) + (GlobalVar.mInGood[i] != 0 ? " received" : ""));
+            listBoxPresets.EndUpdate();
+        }
+
+        private void timerRec_Tick(object sender, EventArgs e)
+        {
+            if (GlobalVar.recblock == 0) return;
+            ShowPresets();
+            listBoxPresets.SelectedIndex = GlobalVar.recblock - 1;
+            GlobalVar.recblock = 0;
+        }
+
+        private void buttonSend_Click(object sender, EventArgs e)
+        {
+            int slot = listBoxPresets.SelectedIndex;
+            if (slot >= 0 && GlobalVar.mInGood[slot] != 0) GlobalVar.MFunct.OutSysex(GlobalVar.mInPreset[slot], 84);
         }
     }
 }
