@@ -6,7 +6,9 @@
 #include <time.h>
 
 #define MM_MIM_LONGDATA 0x3C4
+#define MMSYSERR_ALLOCATED 4
 #define MMSYSERR_INVALHANDLE 5
+#define MIDIERR_STILLPLAYING 65
 #define QUEUE 64
 
 /* laid out as MidiFunction.MIDIHDR, MIDIINCAPS and MIDIOUTCAPS marshal them */
@@ -15,7 +17,7 @@ typedef struct { short wMid, wPid; int vDriverVersion; char szPname[32]; int dwS
 typedef struct { short wMid, wPid; int vDriverVersion; char szPname[32]; short wTechnology, wVoices, wNotes, wChannelMask; int dwSupport; } MIDIOUTCAPS;
 typedef void (*Callback)(void *handle, unsigned msg, int instance, void *param1, int param2);
 
-static struct { pthread_mutex_t lock; pthread_cond_t queued; unsigned gen; Callback cb; int instance; MIDIHDR *queue[QUEUE]; int head, count; }
+static struct { pthread_mutex_t lock; pthread_cond_t queued; unsigned gen; Callback cb; int instance, open; MIDIHDR *queue[QUEUE]; int head, count; }
 	in = { PTHREAD_MUTEX_INITIALIZER, PTHREAD_COND_INITIALIZER };
 static struct { Callback cb; int instance; } out;
 
@@ -46,6 +48,8 @@ unsigned midiOutGetDevCaps(unsigned id, MIDIOUTCAPS *caps, unsigned size)
 int midiInOpen(void **handle, unsigned id, Callback cb, int instance, int flags)
 {
 	pthread_mutex_lock(&in.lock);
+	if (in.open) { pthread_mutex_unlock(&in.lock); return MMSYSERR_ALLOCATED; }
+	in.open = 1;
 	in.gen++; /* a player of an earlier open stops */
 	in.cb = cb;
 	in.instance = instance;
@@ -63,17 +67,39 @@ int midiOutOpen(void **handle, unsigned id, Callback cb, int instance, int flags
 	return 0;
 }
 
+/* the queued buffers go back to the program, empty, through the callback */
 int midiInReset(void *handle)
 {
+	MIDIHDR *done[QUEUE];
 	pthread_mutex_lock(&in.lock);
+	int n = in.count;
+	for (int i = 0; i < n; i++) done[i] = in.queue[(in.head + i) % QUEUE];
 	in.gen++;
 	in.count = 0;
 	pthread_cond_broadcast(&in.queued);
 	pthread_mutex_unlock(&in.lock);
+	for (int i = 0; i < n; i++)
+	{
+		done[i]->bytesRecorded = 0;
+		in.cb(&in, MM_MIM_LONGDATA, in.instance, done[i], 0);
+	}
 	return 0;
 }
 
-int midiInClose(void *handle) { return midiInReset(handle); }
+/* as the driver, refuses while a buffer is queued */
+int midiInClose(void *handle)
+{
+	pthread_mutex_lock(&in.lock);
+	int queued = in.count;
+	if (!queued)
+	{
+		in.open = 0;
+		in.gen++;
+		pthread_cond_broadcast(&in.queued);
+	}
+	pthread_mutex_unlock(&in.lock);
+	return queued ? MIDIERR_STILLPLAYING : 0;
+}
 int midiOutReset(void *handle) { return 0; }
 int midiOutClose(void *handle) { return 0; }
 int midiInPrepareHeader(void *handle, MIDIHDR *hdr, int size) { return 0; }

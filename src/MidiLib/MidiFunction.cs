@@ -275,7 +275,10 @@ namespace MidiLib
 			// Ferme le Device en Cours
 			if (hMidiIn != IntPtr.Zero)
 			{
+				ProcessClose=true; // the buffers that the reset hands back are not queued again
+				midiInReset(hMidiIn);
 				midiInClose(hMidiIn);
+				ProcessClose=false;
 				hMidiIn=IntPtr.Zero;
 			}
 			uint nmidiDevs=midiInGetNumDevs();

@@ -40,6 +40,8 @@ namespace RenmeTec.Tests
                 Assert.Equal("MIDI In: Stand-in MIDI In", Text(form, "labelMidiIn"));
                 Assert.Equal("MIDI Out: Stand-in MIDI Out", Text(form, "labelMidiOut"));
                 Assert.Equal(3, GlobalVar.MidiChannel);
+                // opened again, as each new Form1 does: the device was closed, so it opens
+                Assert.Equal("Stand-in MIDI In", GlobalVar.MFunct.OpenMidiIn("Stand-in"));
             }
         }
 
