@@ -19,7 +19,8 @@ typedef void (*Callback)(void *handle, unsigned msg, int instance, void *param1,
 
 static struct { pthread_mutex_t lock; pthread_cond_t queued; unsigned gen; Callback cb; int instance, open; MIDIHDR *queue[QUEUE]; int head, count; }
 	in = { PTHREAD_MUTEX_INITIALIZER, PTHREAD_COND_INITIALIZER };
-static struct { Callback cb; int instance; } out;
+/* sending: the header of the long message on its way, until transmit is done with it */
+static struct { Callback cb; int instance, started; pthread_t sender; MIDIHDR *sending; unsigned char *data; int length; } out;
 
 unsigned timeGetTime(void)
 {
@@ -105,7 +106,7 @@ int midiOutClose(void *handle) { return 0; }
 int midiInPrepareHeader(void *handle, MIDIHDR *hdr, int size) { return 0; }
 int midiInUnprepareHeader(void *handle, MIDIHDR *hdr, int size) { return 0; }
 int midiOutPrepareHeader(void *handle, MIDIHDR *hdr, int size) { return 0; }
-int midiOutUnprepareHeader(void *handle, MIDIHDR *hdr, int size) { return 0; }
+int midiOutUnprepareHeader(void *handle, MIDIHDR *hdr, int size) { return __atomic_load_n(&out.sending, __ATOMIC_SEQ_CST) == hdr ? MIDIERR_STILLPLAYING : 0; }
 
 int midiInAddBuffer(void *handle, MIDIHDR *hdr, int size)
 {
@@ -180,9 +181,23 @@ int midiOutShortMsg(void *handle, int msg)
 	return 0;
 }
 
+/* a long message goes as on the cable, 320 us a byte, after midiOutLongMsg has returned */
+static void *transmit(void *arg)
+{
+	struct timespec t = { 0, out.length * 320000L };
+	nanosleep(&t, NULL);
+	logBytes(out.data, out.length);
+	__atomic_store_n(&out.sending, NULL, __ATOMIC_SEQ_CST);
+	return NULL;
+}
+
 int midiOutLongMsg(void *handle, MIDIHDR *hdr, int size)
 {
 	if (!handle) return MMSYSERR_INVALHANDLE;
-	logBytes(hdr->data, hdr->bufferLength);
+	if (out.started) pthread_join(out.sender, NULL);
+	out.data = hdr->data;
+	out.length = hdr->bufferLength;
+	out.sending = hdr;
+	out.started = pthread_create(&out.sender, NULL, transmit, NULL) == 0;
 	return 0;
 }

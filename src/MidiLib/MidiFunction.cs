@@ -22,6 +22,7 @@ namespace MidiLib
 		private const int MM_MOM_DONE	  =0x3C9;
 		private const int MM_MOM_OPEN	  =0x3C7;
 		private const int MM_MOM_POSITIONCB =0x3CA;
+		private const int MIDIERR_STILLPLAYING =65;
 		private const int WAVE_MAPPER = -1; 
 		private const int  WHDR_PREPARED=0x00000000;
 		private const int CALLBACK_FUNCTION=0x00030000;
@@ -402,7 +403,9 @@ namespace MidiLib
 				if (result != 0)
 				{ return 1;}
 				result=midiOutLongMsg(hMidiOut,OutHeader,Marshal.SizeOf(typeof(MidiFunction.MIDIHDR)));
-				result=midiOutUnprepareHeader(hMidiOut,OutHeader,Marshal.SizeOf(typeof(MidiFunction.MIDIHDR)));
+				// the driver sends asynchronously: the buffers are freed once it is done with them
+				while ((result=midiOutUnprepareHeader(hMidiOut,OutHeader,Marshal.SizeOf(typeof(MidiFunction.MIDIHDR)))) == MIDIERR_STILLPLAYING)
+					System.Threading.Thread.Sleep(1);
 				header = (MidiFunction.MIDIHDR)Marshal.PtrToStructure(OutHeader,typeof(MidiFunction.MIDIHDR));
 				Marshal.FreeHGlobal(header.data);
 				Marshal.FreeHGlobal(OutHeader);
