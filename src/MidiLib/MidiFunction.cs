@@ -296,6 +296,7 @@ namespace MidiLib
 						AddSysExBuffer(hMidiIn,BUFINSIZE);
 						midiInStart(hMidiIn);
 						devName=inCaps.szPname;
+						break;
 					}
 				}
 			}
@@ -328,6 +329,7 @@ namespace MidiLib
 					if (result == 0)
 					{
 						outToUse=outCaps.szPname;
+						break;
 					}
 				}
 			}
@@ -401,7 +403,7 @@ namespace MidiLib
 				int result=0;
 				result = midiOutPrepareHeader(hMidiOut,OutHeader,Marshal.SizeOf(typeof(MidiFunction.MIDIHDR)));
 				if (result != 0)
-				{ return 1;}
+				{ Marshal.FreeHGlobal(header.data); Marshal.FreeHGlobal(OutHeader); OutHeader=IntPtr.Zero; return 1;}
 				result=midiOutLongMsg(hMidiOut,OutHeader,Marshal.SizeOf(typeof(MidiFunction.MIDIHDR)));
 				// the driver sends asynchronously: the buffers are freed once it is done with them
 				while ((result=midiOutUnprepareHeader(hMidiOut,OutHeader,Marshal.SizeOf(typeof(MidiFunction.MIDIHDR)))) == MIDIERR_STILLPLAYING)
@@ -466,11 +468,14 @@ namespace MidiLib
 			result=midiInPrepareHeader(handle,s1,headerSz);
 			if (result != 0)
 			{
+				Marshal.FreeHGlobal(header.data);
+				Marshal.FreeHGlobal(s1);
 				return result;
 			}
 			result=midiInAddBuffer(handle,s1, headerSz);
 			if (result != 0)
 			{
+				ReleaseBufferIn(handle,s1);
 				return result;
 			}
 			return result;
