@@ -49,57 +49,57 @@ namespace RenmeTec
         {
             Name         = "";
 
-            IN_Level     = new byte[8];
-            IN_Pano      = new byte[8];
-            for (int i=0; i<8; i++)
+            IN_Level     = new byte[Constants.MAX_CHANEL];
+            IN_Pano      = new byte[Constants.MAX_CHANEL];
+            for (int i=0; i<Constants.MAX_CHANEL; i++)
             {
-                IN_Level[i]  = 23;
-                IN_Pano[i]   = 16;
+                IN_Level[i]  = Constants.DEF_LEVEL;
+                IN_Pano[i]   = Constants.DEF_PANO;
             }
                        
-            F1_Rate      = 0;
-            F1_Onde      = 0;
-            F1_Delay     = (100);
-            F1_Ampl      = 0;
-            F1_Level     = 0;
-            F1_Pano      = 16;
+            F1_Rate      = Constants.DEF_RATE;
+            F1_Onde      = Constants.DEF_ONDE;
+            F1_Delay     = Constants.DEF_DELAY;
+            F1_Ampl      = Constants.DEF_AMPL;
+            F1_Level     = Constants.DEF_LEVEL_EFF;
+            F1_Pano      = Constants.DEF_PANO;
 
-            F2_Rate      = 0;
-            F2_Onde      = 0;
-            F2_Delay     = (100);
-            F2_Ampl      = 0;
-            F2_Level     = 0;
-            F2_Pano      = 16;
+            F2_Rate      = Constants.DEF_RATE;
+            F2_Onde      = Constants.DEF_ONDE;
+            F2_Delay     = Constants.DEF_DELAY;
+            F2_Ampl      = Constants.DEF_AMPL;
+            F2_Level     = Constants.DEF_LEVEL_EFF;
+            F2_Pano      = Constants.DEF_PANO;
             F2_Flanag    = 0;
 
-            F3_Rate      = 0;
-            F3_Onde      = 0;
-            F3_Delay     = (100);
-            F3_Ampl      = 0;
-            F3_Level     = 0;
-            F3_Pano      = 16;
+            F3_Rate      = Constants.DEF_RATE;
+            F3_Onde      = Constants.DEF_ONDE;
+            F3_Delay     = Constants.DEF_DELAY;
+            F3_Ampl      = Constants.DEF_AMPL;
+            F3_Level     = Constants.DEF_LEVEL_EFF;
+            F3_Pano      = Constants.DEF_PANO;
 
-            Effect_Level = 0;
-            Effect_Pano  = 16;
+            Effect_Level = Constants.DEF_LEVEL_EFF;
+            Effect_Pano  = Constants.DEF_PANO;
 
-            Dry_Level    = 23;
-            Dry_Pano     = 16;
+            Dry_Level    = Constants.DEF_LEVEL;
+            Dry_Pano     = Constants.DEF_PANO;
 
-            Modul_Rate   = 0;
+            Modul_Rate   = Constants.DEF_RATE;
             Modul_Level  = 0;
 
             Dyn_Mode     = 0;
             Dyn_Level    = 0;
             Dyn_Src      = 0;
 
-            Card_Delay    = (100);
+            Card_Delay    = Constants.DEF_DELAY;
             Card_Back     = 0;
             Card_Head     = 0;
             Card_Modul    = 0;
-            Card_Onde     = 0;
-            Card_Rate     = 0;
-            Card_Level    = 0;
-            Card_Pano     = 16;
+            Card_Onde     = Constants.DEF_ONDE;
+            Card_Rate     = Constants.DEF_RATE;
+            Card_Level    = Constants.DEF_LEVEL_EFF;
+            Card_Pano     = Constants.DEF_PANO;
             Card_FLT      = 0;
             Card_MUX      = 0;
 
@@ -114,7 +114,7 @@ namespace RenmeTec
       public void DumpFrom (TkPatch Src)
       {
 
-            for (int i=0; i<8; i++)
+            for (int i=0; i<Constants.MAX_CHANEL; i++)
             {
                 IN_Level[i]  = Src.IN_Level[i];
                 IN_Pano[i]   = Src.IN_Pano[i];
