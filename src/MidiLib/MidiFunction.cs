@@ -191,7 +191,7 @@ namespace MidiLib
 			hMidiOut=IntPtr.Zero;
 			dwInCallback=new FunctionDelegate(midiInProc);
 			dwOutCallback=new FunctionDelegate(midiOutProc);
-			dwInstance=(IntPtr)0;
+			dwInstance=IntPtr.Zero;
 			errorBuffer=new StringBuilder(BUFINSIZE,BUFINSIZE);
 			OutHeader=IntPtr.Zero;
 			TypeData=0;
@@ -400,8 +400,7 @@ namespace MidiLib
 					Marshal.FreeHGlobal(OutHeader);
 					throw;
 				}
-				int result=0;
-				result = midiOutPrepareHeader(hMidiOut,OutHeader,Marshal.SizeOf(typeof(MidiFunction.MIDIHDR)));
+				int result = midiOutPrepareHeader(hMidiOut,OutHeader,Marshal.SizeOf(typeof(MidiFunction.MIDIHDR)));
 				if (result != 0)
 				{ Marshal.FreeHGlobal(header.data); Marshal.FreeHGlobal(OutHeader); OutHeader=IntPtr.Zero; return 1;}
 				result=midiOutLongMsg(hMidiOut,OutHeader,Marshal.SizeOf(typeof(MidiFunction.MIDIHDR)));
