@@ -160,7 +160,7 @@ namespace MidiLib
 			);
 		[DllImport("winmm.dll")]
 		public static extern int midiOutOpen(
-			out IntPtr hMidiIn,
+			out IntPtr hMidiOut,
 			uint uDeviceID,
 			MidiFunction.FunctionDelegate dwCallback,
 			System.IntPtr dwInstance,
@@ -368,7 +368,7 @@ namespace MidiLib
 			}
 			return 1;
 		}
-		public int OutSysex(byte[] Z, int bSize)
+		public int OutSysex(byte[] Data, int bSize)
 		{
 			if (hMidiOut==IntPtr.Zero) return -1;
 			MidiFunction.MIDIHDR header=new MidiFunction.MIDIHDR();
@@ -379,7 +379,7 @@ namespace MidiLib
 
 			for (int i=0; i<bSize; i++)
 			{
-			  Marshal.WriteByte(header.data,i,Z[i]);
+			  Marshal.WriteByte(header.data,i,Data[i]);
 			}
 			try
 			{
@@ -436,7 +436,7 @@ namespace MidiLib
 		public int AddSysExBuffer(IntPtr handle,int bSize) 
 		{ 
 			int result;          
-			IntPtr s1;
+			IntPtr headerPtr;
 			int headerSz= Marshal.SizeOf(typeof(MidiFunction.MIDIHDR));
 		
 			MidiFunction.MIDIHDR header=new MidiFunction.MIDIHDR();
@@ -447,7 +447,7 @@ namespace MidiLib
 
 			try
 			{
-				s1=Marshal.AllocHGlobal(headerSz);
+				headerPtr=Marshal.AllocHGlobal(headerSz);
 			}
 			catch (Exception)
 			{
@@ -456,25 +456,25 @@ namespace MidiLib
 			}
 			try
 			{
-				Marshal.StructureToPtr(header,s1,false);
+				Marshal.StructureToPtr(header,headerPtr,false);
 			}
 			catch (Exception)
 			{
 				Marshal.FreeHGlobal(header.data);
-				Marshal.FreeHGlobal(s1);
+				Marshal.FreeHGlobal(headerPtr);
 				throw;
 			}
-			result=midiInPrepareHeader(handle,s1,headerSz);
+			result=midiInPrepareHeader(handle,headerPtr,headerSz);
 			if (result != 0)
 			{
 				Marshal.FreeHGlobal(header.data);
-				Marshal.FreeHGlobal(s1);
+				Marshal.FreeHGlobal(headerPtr);
 				return result;
 			}
-			result=midiInAddBuffer(handle,s1, headerSz);
+			result=midiInAddBuffer(handle,headerPtr, headerSz);
 			if (result != 0)
 			{
-				ReleaseBufferIn(handle,s1);
+				ReleaseBufferIn(handle,headerPtr);
 				return result;
 			}
 			return result;
@@ -490,6 +490,6 @@ namespace MidiLib
 		}
 		// Define The Callback 
 		public delegate void FunctionDelegate(
-		IntPtr hWaveIn,uint Msg, int dwInstance, IntPtr dwParam1, int dwParam2);
+		IntPtr hMidi,uint Msg, int dwInstance, IntPtr dwParam1, int dwParam2);
 	} 
 } 
